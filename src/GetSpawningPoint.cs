@@ -40,6 +40,6 @@ public class GetSpawningPoint : MonoBehaviour
 	// Token: 0x0600002B RID: 43
 	public void Respawn()
 	{
-		this.player.transform.position = this.temp.position;
+		this.player.transform.position = this.destination.position;
 	}
 }

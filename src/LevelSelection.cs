@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using GoogleMobileAds.Api;
 
 /// <summary>
 /// Menu for the first set of levels. Each Ln image appears and each LLn lock is removed once
@@ -43,6 +44,7 @@ public class LevelSelection : MonoBehaviour {
 	public float timer = 8f;
 	public bool adBool = true;
 	string adUnitId = "YOUR_ADMOB_AD_UNIT_ID";
+	InterstitialAd interstitial;
 	// Use this for initialization
 	void Start () {
 		
@@ -59,6 +61,9 @@ public class LevelSelection : MonoBehaviour {
 		L10.GetComponent <Image> ().enabled = false;
 		L11.GetComponent <Image> ().enabled = false;
 
+		interstitial = new InterstitialAd (adUnitId);
+		AdRequest request = new AdRequest.Builder ().Build ();
+		interstitial.LoadAd (request);
 		adBool = true;
 	}
 	
@@ -213,7 +218,10 @@ public class LevelSelection : MonoBehaviour {
 
 	public void Ads () {
 		if (adBool) {
-		
-	}
+			if (interstitial.IsLoaded ()) {
+				interstitial.Show ();
+				adBool = false;
+			}
+		}
 	}
 }
