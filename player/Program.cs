@@ -134,15 +134,16 @@ static class Program
 		}
 		foreach (GameObject o in PlayerLoop.objects)
 		{
-			now[o.path] = o.activeSelf ? "shown" : "hidden";
+			string path = o.path;
+			now[path] = o.activeSelf ? "shown" : "hidden";
 			// Poses of what is seen or touched; the game's own scripts are not listed.
 			if (o.GetComponent<Renderer>() != null || o.GetComponent<Collider>() != null || o.GetComponent<Camera>() != null)
 			{
-				now[o.path + " at"] = o.transform.position + " facing " + o.transform.forward;
+				now[path + " at"] = o.transform.position + " facing " + o.transform.forward;
 			}
 			foreach (Component c in o.GetComponents<Component>().Where(c => c.GetType().Assembly != typeof(MainMenu).Assembly))
 			{
-				string entry = o.path + " " + c.GetType().Name;
+				string entry = path + " " + c.GetType().Name;
 				if (c is Text text)
 				{
 					now[entry] = text.text;
