@@ -23,10 +23,13 @@ public class Respawning : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		if (currentIndex >= checkPoints.Length) {
+			return;
+		}
 		float dist = Vector3.Distance (Car.transform.position, checkPoints [currentIndex].transform.position);
 
-		// Coming within 5 units moves the target to the next checkpoint. After the last one, the
-		// index goes past the end of the array.
+		// Coming within 5 units moves the target to the next checkpoint; after the last one, none
+		// is left to count.
 		if (dist <= 5f) {
 			currentIndex++;
 		}
@@ -41,10 +44,9 @@ public class Respawning : MonoBehaviour {
 			HZIncentivizedAd.Show ();
 		}
 		LevelOverPanel.SetActive (false);
-		// This uses currentIndex - 1, so Respawn needs at least one checkpoint to have been
-		// reached; at index 0 the array access throws.
-		Car.transform.position = checkPoints [currentIndex - 1].transform.position;
-		Car.transform.rotation = checkPoints [currentIndex - 1].transform.rotation;
+		// The last checkpoint reached, or the first one while none has been.
+		Car.transform.position = checkPoints [Mathf.Max (currentIndex - 1, 0)].transform.position;
+		Car.transform.rotation = checkPoints [Mathf.Max (currentIndex - 1, 0)].transform.rotation;
 
 	}
 }

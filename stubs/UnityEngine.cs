@@ -268,6 +268,8 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
+
+		public static int Max(int a, int b) => Math.Max(a, b);
 	}
 
 	public struct Vector2

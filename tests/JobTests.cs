@@ -19,12 +19,14 @@ public class JobTests
 			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
 		};
 		using Process player = Process.Start(start);
-		player.ErrorDataReceived += (sender, log) => { };
+		bool thrown = false;
+		player.ErrorDataReceived += (sender, log) => thrown |= log.Data?.Contains("Exception") == true;
 		player.BeginErrorReadLine();
 		player.StandardInput.Write(string.Join("\n", lines) + "\n");
 		player.StandardInput.Close();
 		string output = player.StandardOutput.ReadToEnd();
 		player.WaitForExit();
+		Assert.False(thrown, "a script threw; its exception is in the player's log");
 		return output.Replace("\r", "").Split("\n> ");
 	}
 
@@ -178,13 +180,15 @@ public class JobTests
 	public void RespawnReturnsToTheLastCheckpointAndSpawningPointsMoveTheCar()
 	{
 		string[] o = Play("load Level01", "drive CheckPoint2", "drive FallTrigger", "wait 4.1", "click Respawner.Respawn",
-			"drive SetSpawningPoint", "click GetSpawningPoint.Respawn", "click SetSpawningPoint.Respawn", "drive GetSpawningPoint");
+			"drive SetSpawningPoint", "click GetSpawningPoint.Respawn", "click SetSpawningPoint.Respawn", "drive GetSpawningPoint",
+			"drive CheckPoint3", "wait 0.1", "drive Cone", "click Respawner.Respawn");
 		Shows(o, 5, "timeScale: 1", "/Canvas/LevelOverPanel: hidden", "/Car0 at: (0.0, 0.0, 100.0) facing (0.0, 0.0, 1.0)");
 		Assert.Contains("\nad: ", o[5]);
 		Shows(o, 6, "/Car0 at: (0.0, 0.0, 110.0) facing (0.0, 0.0, 1.0)");
 		Shows(o, 7, "/Car0 at: (0.0, 0.0, 210.0) facing (0.0, 0.0, 1.0)");
 		Shows(o, 8, "/Car0 at: (0.0, 0.0, 110.0) facing (0.0, 0.0, 1.0)");
 		Shows(o, 9, "/Car0 at: (0.0, 0.0, 210.0) facing (0.0, 0.0, 1.0)");
+		Shows(o, 13, "/Car0 at: (0.0, 0.0, 200.0) facing (0.0, 0.0, 1.0)");
 	}
 
 	[Fact]
