@@ -1,20 +1,15 @@
 using UnityEngine;
 
-// Token: 0x02000002 RID: 2
 public class ActiveCar : MonoBehaviour
 {
-	// Token: 0x04000010 RID: 16
 	public GameObject[] objects;
 
-	// Token: 0x04000011 RID: 17
 	public GameObject[] Cameras;
 
-	// Token: 0x06000008 RID: 8
 	private void Awake()
 	{
 	}
 
-	// Token: 0x06000009 RID: 9
 	private void Start()
 	{
 		// Activates the car and camera at the index saved by the selection screen. Any stored
@@ -36,7 +31,6 @@ public class ActiveCar : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600000A RID: 10
 	private void Update()
 	{
 	}

@@ -1,36 +1,25 @@
 using UnityEngine;
 
-// Token: 0x02000008 RID: 8
 public class CarSelection : MonoBehaviour
 {
-	// Token: 0x04000020 RID: 32
 	public GameObject[] objects;
 
-	// Token: 0x04000021 RID: 33
 	public GameObject Select;
 
-	// Token: 0x04000022 RID: 34
 	public GameObject C1Locked;
 
-	// Token: 0x04000023 RID: 35
 	public GameObject C2Locked;
 
-	// Token: 0x04000024 RID: 36
 	private GameObject activeObject;
 
-	// Token: 0x04000025 RID: 37
 	private int activeObjectIdx;
 
-	// Token: 0x04000026 RID: 38
 	private Camera mainCamera;
 
-	// Token: 0x04000027 RID: 39
 	private bool selectScreen = true;
 
-	// Token: 0x04000028 RID: 40
 	public Vector3 cameraOffset = new Vector3(0f, 1f, 0f);
 
-	// Token: 0x06000021 RID: 33
 	private void Awake()
 	{
 		// Every car starts with no input and its engine off, so the selection screen only displays
@@ -45,12 +34,10 @@ public class CarSelection : MonoBehaviour
 		this.mainCamera = Camera.main;
 	}
 
-	// Token: 0x06000022 RID: 34
 	private void Start()
 	{
 	}
 
-	// Token: 0x06000023 RID: 35
 	private void Update()
 	{
 		// Car 0 can always be selected, car 1 needs 300 total points and car 2 needs 600. For
@@ -100,7 +87,6 @@ public class CarSelection : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000024 RID: 36
 	public void SelectButton()
 	{
 		// ActiveCar reads this saved index when the level loads.
@@ -108,7 +94,6 @@ public class CarSelection : MonoBehaviour
 		Application.LoadLevel("LevelSelection");
 	}
 
-	// Token: 0x06000025 RID: 37
 	public void NextButton()
 	{
 		// Wraps around so the index always stays inside the objects array.
@@ -119,7 +104,6 @@ public class CarSelection : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000026 RID: 38
 	public void PreviousButton()
 	{
 		// Wraps to the last car, which keeps the index valid for objects.

@@ -1,24 +1,17 @@
 using UnityEngine;
 
-// Token: 0x0200000A RID: 10
 public class LevelCompleteCollider : MonoBehaviour
 {
-	// Token: 0x0400002D RID: 45
 	private bool isHit;
 
-	// Token: 0x0400002E RID: 46
 	private GameObject Canvas;
 
-	// Token: 0x0400002F RID: 47
 	private GameObject party;
 
-	// Token: 0x04000030 RID: 48
 	public AudioSource levelCompleteAudio;
 
-	// Token: 0x04000031 RID: 49
 	public float timer = 5f;
 
-	// Token: 0x0600002D RID: 45
 	private void Start()
 	{
 		// Objects named Canvas, Party and Complete must exist in the scene. The effect and the
@@ -31,7 +24,6 @@ public class LevelCompleteCollider : MonoBehaviour
 		this.isHit = false;
 	}
 
-	// Token: 0x0600002E RID: 46
 	private void Update()
 	{
 		if (this.isHit)
@@ -137,7 +129,6 @@ public class LevelCompleteCollider : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600002F RID: 47
 	private void OnTriggerEnter(Collider Car)
 	{
 		// Only the player car triggers completion. Repeated entries set the same state again.
