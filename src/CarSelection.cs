@@ -24,8 +24,7 @@ public class CarSelection : MonoBehaviour
 	{
 		// Every car starts with no input and its engine off, so the selection screen only displays
 		// them.
-		GameObject[] cars = this.objects;
-		foreach (GameObject car in cars)
+		foreach (GameObject car in this.objects)
 		{
 			car.GetComponent<RCCCarControllerV2>().canControl = false;
 			car.GetComponent<RCCCarControllerV2>().runEngineAtAwake = false;
@@ -42,7 +41,7 @@ public class CarSelection : MonoBehaviour
 	{
 		// Car 0 can always be selected, car 1 needs 300 total points and car 2 needs 600. For
 		// example, 450 points unlocks car 1 but still shows car 2 locked.
-		int totalPoints = Mathf.FloorToInt((float)PlayerPrefs.GetInt("TotalPoints"));
+		int totalPoints = Mathf.FloorToInt(PlayerPrefs.GetInt("TotalPoints"));
 		if (this.activeObjectIdx == 0)
 		{
 			this.Select.SetActive(true);
