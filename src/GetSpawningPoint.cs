@@ -6,8 +6,6 @@ public class GetSpawningPoint : MonoBehaviour
 
 	public Transform destination;
 
-	private Transform temp;
-
 	private bool carHit;
 
 	private void Start()

@@ -9,9 +9,6 @@ public class SetSpawningPoint : MonoBehaviour {
 	public GameObject player;
 	public Transform destination;
 
-
-	GameObject temp;
-
 	void Start () {
 		player = GameObject.FindWithTag ("PlayerCar");
 
