@@ -41,13 +41,11 @@ public class BlinkLight : MonoBehaviour
 		// This is a scaled-time wait, so the flag stops flipping while timeScale is 0.
 		yield return new WaitForSeconds(1f);
 		this.lightOn = false;
-		yield break;
 	}
 
 	private IEnumerator On()
 	{
 		yield return new WaitForSeconds(1f);
 		this.lightOn = true;
-		yield break;
 	}
 }

@@ -34,13 +34,11 @@ public class BlinkTexture : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1f);
 		this.textureOn = false;
-		yield break;
 	}
 
 	private IEnumerator On()
 	{
 		yield return new WaitForSeconds(1f);
 		this.textureOn = true;
-		yield break;
 	}
 }
