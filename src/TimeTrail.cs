@@ -21,8 +21,8 @@ public class TimeTrail : MonoBehaviour {
 			GameObject LevelManager = GameObject.Find ("RCCCanvas");
 			LevelManager.GetComponent<LevelManager>().GameOver();
 		}
-		// The value is whole seconds that remain, despite the name: for example, 12.7 shows as 12.
-		int minutes = Mathf.FloorToInt(timer);
-		Timertext.text = minutes.ToString ();
+		// Shows the whole seconds that remain: for example, 12.7 shows as 12.
+		int seconds = Mathf.FloorToInt(timer);
+		Timertext.text = seconds.ToString ();
 		}
 }
